@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -16,6 +19,33 @@ namespace Tests
             PictureSplit.PictureSplit plugIn = new PictureSplit.PictureSplit();
             Assert.Equal("Function=Other|X=1", plugIn.AME_Function("Function=Other|X=1"));
             Assert.Equal("X=1", plugIn.AME_Function("X=1"));
+        }
+
+        [Fact]
+        public void PictureSplitWritesRingAndMuteAroundTheRegion()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            Color colour = Color.FromArgb(40, 80, 120);
+            using (Bitmap picture = new Bitmap(1400, 1000, PixelFormat.Format24bppRgb))
+            using (Graphics graphics = Graphics.FromImage(picture))
+            {
+                graphics.Clear(colour);
+                picture.Save(Path.Combine(folder, "a.png"), ImageFormat.Png);
+            }
+
+            string sIn = "Function=PictureSplit|FilePath=" + folder + "|PictureName=a.png|SplitPicturePath=" + folder;
+            Assert.Equal("Result=PASS", new PictureSplit.PictureSplit().AME_Function(sIn));
+
+            using (Bitmap ring = new Bitmap(Path.Combine(folder, "Ring_a.png")))
+            using (Bitmap mute = new Bitmap(Path.Combine(folder, "Mute_a.png")))
+            {
+                Assert.Equal(Color.Black.ToArgb(), ring.GetPixel(1150, 900).ToArgb());
+                Assert.Equal(colour.ToArgb(), mute.GetPixel(1150, 900).ToArgb());
+                Assert.Equal(colour.ToArgb(), ring.GetPixel(10, 10).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), mute.GetPixel(10, 10).ToArgb());
+            }
+            Directory.Delete(folder, true);
         }
     }
 }

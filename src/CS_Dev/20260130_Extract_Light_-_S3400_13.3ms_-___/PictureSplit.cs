@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
  
 namespace PictureSplit
@@ -58,7 +59,7 @@ namespace PictureSplit
         // [2/4] Add below and modify for edited
         public string PictureSplitExecute(string FilePath, string PictureName, string SplitPicturePath)
         {
-            Bitmap bmp1 = new Bitmap(FilePath + @"\" + PictureName);
+            Bitmap bmp1 = new Bitmap(Path.Combine(FilePath, PictureName));
             BitmapData data1 = bmp1.LockBits(new Rectangle(0, 0, bmp1.Width, bmp1.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
 
             byte[] buffer = new byte[data1.Stride * data1.Height];
@@ -97,8 +98,8 @@ namespace PictureSplit
             bmp3.UnlockBits(data3);
             bmp1.UnlockBits(data1);
 
-            string WriteOutputFilePath1 = SplitPicturePath + "\\Ring_" + PictureName;
-            string WriteOutputFilePath2 = SplitPicturePath + "\\Mute_" + PictureName;
+            string WriteOutputFilePath1 = Path.Combine(SplitPicturePath, "Ring_" + PictureName);
+            string WriteOutputFilePath2 = Path.Combine(SplitPicturePath, "Mute_" + PictureName);
 
             bmp2.Save(WriteOutputFilePath1);
             bmp3.Save(WriteOutputFilePath2);
