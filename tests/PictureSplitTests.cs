@@ -27,7 +27,7 @@ namespace Tests
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             Color colour = Color.FromArgb(40, 80, 120);
-            using (Bitmap picture = new Bitmap(1400, 1000, PixelFormat.Format24bppRgb))
+            using (Bitmap picture = new Bitmap(3700, 1000, PixelFormat.Format24bppRgb))
             using (Graphics graphics = Graphics.FromImage(picture))
             {
                 graphics.Clear(colour);
@@ -40,10 +40,16 @@ namespace Tests
             using (Bitmap ring = new Bitmap(Path.Combine(folder, "Ring_a.png")))
             using (Bitmap mute = new Bitmap(Path.Combine(folder, "Mute_a.png")))
             {
-                Assert.Equal(Color.Black.ToArgb(), ring.GetPixel(1150, 900).ToArgb());
-                Assert.Equal(colour.ToArgb(), mute.GetPixel(1150, 900).ToArgb());
-                Assert.Equal(colour.ToArgb(), ring.GetPixel(10, 10).ToArgb());
-                Assert.Equal(Color.Black.ToArgb(), mute.GetPixel(10, 10).ToArgb());
+                foreach (Point inside in new[] { new Point(3300, 870), new Point(3600, 950) })
+                {
+                    Assert.Equal(Color.Black.ToArgb(), ring.GetPixel(inside.X, inside.Y).ToArgb());
+                    Assert.Equal(colour.ToArgb(), mute.GetPixel(inside.X, inside.Y).ToArgb());
+                }
+                foreach (Point outside in new[] { new Point(1150, 900), new Point(3601, 900), new Point(3450, 951) })
+                {
+                    Assert.Equal(colour.ToArgb(), ring.GetPixel(outside.X, outside.Y).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), mute.GetPixel(outside.X, outside.Y).ToArgb());
+                }
             }
             Directory.Delete(folder, true);
         }

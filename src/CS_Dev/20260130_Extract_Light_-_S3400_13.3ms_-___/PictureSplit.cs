@@ -71,7 +71,7 @@ namespace PictureSplit
             {//沿Height掃
                 for (int x = 0; x < data1.Stride; x++)
                 {// 沿著Stride掃
-                    if (x >= StartX && x <= EndX && y >= StartY && y <= EndY)
+                    if (x / 3 >= StartX && x / 3 <= EndX && y >= StartY && y <= EndY)
                     {
                         buffer1[y * data1.Stride + x] = 0;
 
